@@ -1,0 +1,128 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using welraRia.solleriaUtils;
+using Xunit;
+
+namespace welraRia.AutoXSLT.Tests
+{
+    /// <summary>
+    /// Opens the program's windows in this process (under xvfb-run) and works their controls.
+    /// </summary>
+    public class FormTests
+    {
+        static T Get<T>(object form, string field)
+        {
+            return (T)form.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        static void WaitUntil(Func<bool> done, Action each = null)
+        {
+            var clock = Stopwatch.StartNew();
+            while (!done() && clock.Elapsed.TotalSeconds < 15)
+            {
+                Application.DoEvents();
+                if (each != null) each();
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.True(done());
+        }
+
+        /// <summary>Shows the main window as the program starts it, with the given command line.</summary>
+        static MainForm Open(params string[] args)
+        {
+            CommandLineArgs.Args.Clear();
+            CommandLineArgs.Options.Clear();
+            CommandLineArgs.Args.AddRange(args);
+            var form = new MainForm();
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        [Fact]
+        public void StartsInTheSimpleViewAndSwitchesViews()
+        {
+            using (var form = Open())
+            {
+                var extended = Get<ToolStripMenuItem>(form, "mnuViewExtended");
+                var simple = Get<ToolStripMenuItem>(form, "mnuViewSimple");
+                Assert.True(form.Visible);
+                Assert.True(simple.Checked);
+                int height = form.Height;
+                extended.PerformClick();
+                Assert.True(extended.Checked && !simple.Checked);
+                Assert.True(form.Height > height);
+                simple.PerformClick();
+                Assert.Equal(height, form.Height);
+            }
+        }
+
+        [Fact]
+        public void ProgressWindowCancelsCountsDownAndCloses()
+        {
+            using (var transform = new Transform())
+            {
+                bool cancelled = false;
+                transform.OnCancelled = () => cancelled = true;
+                transform.Start();
+                var button = Get<Button>(transform, "btnOKCancel");
+                button.PerformClick();
+                Assert.True(cancelled);
+                Assert.True(transform.Visible);
+
+                transform.CloseDialog();
+                WaitUntil(() => button.Text == "OK (3)");
+                // A right click stops the countdown; the button then closes the window.
+                transform.GetType().GetMethod("btnOKCancel_MouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(transform, new object[] { button, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0) });
+                Assert.Equal("OK", button.Text);
+                button.PerformClick();
+                Assert.True(transform.IsDisposed);
+            }
+        }
+
+        [Fact]
+        public void OpensASettingsFileIntoTheForm()
+        {
+            using (var dir = new TempFolder())
+            {
+                string axs = Path.Combine(dir.Root, "s.axs");
+                new XSLT { InputFolder = dir.In, OutputFolder = dir.Out, OutputFileExt = "xml", DefaultStylesheet = "", Recursive = false, ForceDefaultStylesheet = true }.Save(axs);
+                using (var form = Open(axs))
+                {
+                    Assert.Equal(dir.In, Get<TextBox>(form, "txtInputFolder").Text);
+                    Assert.Equal(".xml", Get<ComboBox>(form, "cmbOutputExtension").Text);
+                    Assert.False(Get<CheckBox>(form, "ckbRecursive").Checked);
+                    Assert.True(Get<CheckBox>(form, "ckbForceDefaultStylesheet").Checked);
+                    Assert.False(Directory.Exists(dir.Out));
+                }
+            }
+        }
+
+        [Fact]
+        public void AboutBoxShowsProductVersionAndCopyrightLink()
+        {
+            var info = FileVersionInfo.GetVersionInfo(typeof(MainForm).Assembly.Location);
+            Assert.Equal("AutoXSLT", info.ProductName);
+            Assert.Contains("http://help.example/autoxslt/", info.LegalCopyright);
+            using (var about = new AboutBox())
+            {
+                about.Show();
+                WaitUntil(() => Get<Label>(about, "lblAppVersion").Text.StartsWith("ver."));
+                Assert.Equal(48, Get<PictureBox>(about, "imgApplicationIcon").Image.Width);
+            }
+        }
+
+        [Fact]
+        public void ExitClosesTheWindow()
+        {
+            var form = Open();
+            Get<ToolStripMenuItem>(form, "mnuFileExit").PerformClick();
+            Assert.True(form.IsDisposed);
+        }
+    }
+}
