@@ -161,7 +161,7 @@ namespace welraRia.AutoXSLT
                 Regex r = new Regex("<\\?xml-stylesheet\\s+type=\"text/xsl\"\\s+href=\"(?<1>.*)\"\\s+\\?>", RegexOptions.Compiled);
                 Match m = r.Match(xml);        //ignore default stylesheet
                 if (m.Success)
-                    stylesheet = HttpUtility.UrlDecode(new Uri(new Uri(Path.GetDirectoryName(fpath) + '\\'), m.Groups[1].Value).AbsolutePath);
+                    stylesheet = HttpUtility.UrlDecode(new Uri(new Uri(Path.GetDirectoryName(Path.GetFullPath(fpath)) + '\\'), m.Groups[1].Value).AbsolutePath);
             }
 
             if (!File.Exists(stylesheet))

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -261,8 +262,8 @@ namespace welraRia.solleriaUtils
             if (a == "")
                 return b;
             string f = a;
-            if (f.Last() != '\\')
-                f += '\\';
+            if (f.Last() != Path.DirectorySeparatorChar)
+                f += Path.DirectorySeparatorChar;
             return f + b;
         }
     }

@@ -62,6 +62,31 @@ namespace welraRia.AutoXSLT.Tests
         }
 
         [Fact]
+        public void ConvertButtonRunsAndReportsEachFile()
+        {
+            using (var dir = new TempFolder())
+            using (var form = Open())
+            {
+                Get<TextBox>(form, "txtInputFolder").Text = dir.In;
+                Get<TextBox>(form, "txtOutputFolder").Text = dir.Out;
+                Get<ComboBox>(form, "cmbOutputExtension").Text = ".htm";
+                Get<Button>(form, "btnTransform").PerformClick();
+
+                var transform = Get<Transform>(form, "transform");
+                var button = Get<Button>(transform, "btnOKCancel");
+                var shown = new HashSet<string>();
+                string log = Get<TextBox>(transform, "txtMessage").Text;
+                WaitUntil(() => transform.IsDisposed, () => shown.Add(button.Text));
+                Assert.Contains("a.xml ... 成功", log);
+                Assert.Contains("c.xml ... 失敗", log);
+                Assert.Contains("成功: 2ファイル", log);
+                Assert.Subset(shown, new HashSet<string> { "OK (3)", "OK (2)", "OK (1)" });
+                Assert.True(File.Exists(Path.Combine(dir.Out, "sub", "b.htm")));
+                Assert.True(form.Visible);
+            }
+        }
+
+        [Fact]
         public void ProgressWindowCancelsCountsDownAndCloses()
         {
             using (var transform = new Transform())
