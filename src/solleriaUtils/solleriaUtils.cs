@@ -70,7 +70,7 @@ namespace welraRia.solleriaUtils
         public void Save()
         {
             XDocument doc = new XDocument(new XDeclaration("1.0", "utf-8", "true"), 
-                settings.Select(s => new XElement(ns + s.Key, s.Value))
+                new XElement(ns + appname, settings.Select(s => new XElement(ns + s.Key, s.Value)))
                 );
             doc.Save(filename);
         }
@@ -78,7 +78,7 @@ namespace welraRia.solleriaUtils
         {
             XDocument doc = XDocument.Load(filename);
             settings.Clear();
-            foreach (XElement e in doc.Elements())
+            foreach (XElement e in doc.Root.Elements())
                 settings.Add(e.Name.LocalName, e.Value);
         }
     }
