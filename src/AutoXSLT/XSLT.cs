@@ -208,7 +208,7 @@ namespace welraRia.AutoXSLT
 
                 byte[] by = File.ReadAllBytes(outpath);
                 Encoding code = solleriaUtils.Utils.GetCode(by);
-                string sres = code.GetString(by);
+                string sres = code.GetString(by).TrimStart('\uFEFF');
                 Regex st = new Regex("<!DOCTYPE(?<1>.*?)>");
                 sres = st.Replace(sres, "$&\n<!-- autoxslt srctime=\"" + File.GetLastWriteTime(fpath) + "\" styletime=\"" + File.GetLastWriteTime(stylesheet) + "\" -->\n");
                 using (StreamWriter write = new StreamWriter(outpath, false, code))

@@ -50,5 +50,28 @@ namespace welraRia.AutoXSLT.Tests
                 AssertCounts(Run(xslt), 1, 1, 0);
             }
         }
+
+        [Fact]
+        public void ForcedDefaultStylesheetMissingStylesheetAndStop()
+        {
+            using (var dir = new TempFolder())
+            {
+                string forced = dir.Write("forced.xsl", TempFolder.Stylesheet("xml", "<out>forced</out>"));
+                var xslt = new XSLT { InputFolder = dir.In, OutputFolder = dir.Out, OutputFileExt = ".xml", DefaultStylesheet = forced, ForceDefaultStylesheet = true, UseInputTimestamp = true, OnlyUpdated = true };
+                AssertCounts(Run(xslt), 2, 0, 0);
+                Assert.Equal("forced", XDocument.Load(Path.Combine(dir.Out, "a.xml")).Root.Value);
+                // With no doctype there is no comment: the output's own time says it is up to date.
+                AssertCounts(Run(xslt), 0, 0, 2);
+
+                // A stylesheet that does not exist fails the file.
+                File.Delete(forced);
+                xslt.OnlyUpdated = false;
+                AssertCounts(Run(xslt), 0, 2, 0);
+
+                // Stop ends the run after the file that is being processed.
+                xslt.OnFileProcessed = (file, result) => xslt.Stop();
+                AssertCounts(Run(xslt), 0, 1, 0);
+            }
+        }
     }
 }
