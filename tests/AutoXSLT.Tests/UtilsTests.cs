@@ -8,6 +8,15 @@ namespace welraRia.AutoXSLT.Tests
     public class UtilsTests
     {
         [Fact]
+        public void GetCodeDetectsJapaneseEncodings()
+        {
+            string text = "<p>日本語のテキストです。漢字とかなを含みます。</p>";
+            foreach (int codepage in new[] { 932, 51932, 50220, 65001 })
+                Assert.Equal(codepage, Utils.GetCode(Encoding.GetEncoding(codepage).GetBytes(text)).CodePage);
+            Assert.Equal(Encoding.ASCII, Utils.GetCode(Encoding.ASCII.GetBytes("<p>ascii</p>")));
+        }
+
+        [Fact]
         public void ApplicationSettingsSaveAndLoadSeveralKeys()
         {
             string file = Path.GetTempFileName();

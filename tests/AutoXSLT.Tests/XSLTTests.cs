@@ -73,5 +73,26 @@ namespace welraRia.AutoXSLT.Tests
                 AssertCounts(Run(xslt), 0, 1, 0);
             }
         }
+
+        [Fact]
+        public void SavesAndLoadsSettings()
+        {
+            using (var dir = new TempFolder())
+            {
+                var saved = new XSLT { InputFolder = "in", OutputFolder = "out", OutputFileExt = "xhtml", DefaultStylesheet = "d.xsl", Recursive = true, UseInputTimestamp = false, OnlyUpdated = true, ForceDefaultStylesheet = false };
+                string axs = Path.Combine(dir.Root, "s.axs");
+                saved.Save(axs);
+                var loaded = new XSLT();
+                loaded.Load(axs);
+                Assert.Equal(new object[] { "in", "out", ".xhtml", "d.xsl", true, false, true, false },
+                    new object[] { loaded.InputFolder, loaded.OutputFolder, loaded.OutputFileExt, loaded.DefaultStylesheet, loaded.Recursive, loaded.UseInputTimestamp, loaded.OnlyUpdated, loaded.ForceDefaultStylesheet });
+
+                string bat = Path.Combine(dir.Root, "s.bat");
+                saved.Save(bat);
+                string[] lines = File.ReadAllLines(bat);
+                Assert.Single(lines);
+                Assert.EndsWith("\" \"in\" \"out\" .xhtml \"d.xsl\" /R /t /U /f", lines[0]);
+            }
+        }
     }
 }
