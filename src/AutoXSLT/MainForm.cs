@@ -225,21 +225,23 @@ namespace welraRia.AutoXSLT
 
         /// <summary>
         /// Both sizes change by the same 90 pixels (190/100 and 134/44). This keeps the bottom of
-        /// the button level with the form.
+        /// the button level with the form. The pixels are the designer's, for its 6x12 font; they
+        /// grow with the font as the controls do.
         /// </summary>
         private void mnuViewChange(bool extended)
         {
+            float scale = CurrentAutoScaleDimensions.Height / 12F;
             mnuViewSimple.Checked = !extended;
             mnuViewExtended.Checked = extended;
             if (extended)
             {
-                this.Height = 190;
-                btnTransform.Height = 134;
+                this.Height = (int)(190 * scale);
+                btnTransform.Height = (int)(134 * scale);
             }
             else
             {
-                this.Height = 100;
-                btnTransform.Height = 44;
+                this.Height = (int)(100 * scale);
+                btnTransform.Height = (int)(44 * scale);
             }
         }
 

@@ -52,6 +52,7 @@ namespace welraRia.AutoXSLT.Tests
                 var simple = Get<ToolStripMenuItem>(form, "mnuViewSimple");
                 Assert.True(form.Visible);
                 Assert.True(simple.Checked);
+                Assert.True(Get<TextBox>(form, "txtOutputFolder").Bottom <= form.ClientSize.Height);
                 int height = form.Height;
                 extended.PerformClick();
                 Assert.True(extended.Checked && !simple.Checked);
