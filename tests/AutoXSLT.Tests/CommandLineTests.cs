@@ -1,3 +1,4 @@
+using System;
 using System.Diagnostics;
 using System.IO;
 using Xunit;
@@ -12,7 +13,7 @@ namespace welraRia.AutoXSLT.Tests
     {
         static void RunProgram(string folder, string arguments)
         {
-            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "AutoXSLT.exe") + "\" " + arguments)
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AutoXSLT.exe") + "\" " + arguments)
             {
                 WorkingDirectory = folder,
                 UseShellExecute = false,

@@ -134,6 +134,7 @@ namespace welraRia.AutoXSLT.Tests
         {
             var info = FileVersionInfo.GetVersionInfo(typeof(MainForm).Assembly.Location);
             Assert.Equal("AutoXSLT", info.ProductName);
+            Assert.Equal("1.0.0", info.ProductVersion);
             Assert.Contains("http://help.example/autoxslt/", info.LegalCopyright);
             using (var about = new AboutBox())
             {
