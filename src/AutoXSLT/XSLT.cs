@@ -193,7 +193,7 @@ namespace welraRia.AutoXSLT
                     }
                 }
 
-                if (soturceTimestamp == outputTimestamp && (lastStylesheetTimestamp == null || lastStylesheetTimestamp == stylesheetTimestamp))
+                if (soturceTimestamp == outputTimestamp && (lastStylesheetTimestamp == null ? stylesheetTimestamp <= outputTimestamp : lastStylesheetTimestamp == stylesheetTimestamp))
                 {
                     OnFileProcessed(file, XSLTResult.Skipped);
                     return XSLTResult.Skipped;

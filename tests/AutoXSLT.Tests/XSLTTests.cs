@@ -57,11 +57,15 @@ namespace welraRia.AutoXSLT.Tests
             using (var dir = new TempFolder())
             {
                 string forced = dir.Write("forced.xsl", TempFolder.Stylesheet("xml", "<out>forced</out>"));
+                File.SetLastWriteTime(forced, new DateTime(2020, 1, 1));
                 var xslt = new XSLT { InputFolder = dir.In, OutputFolder = dir.Out, OutputFileExt = ".xml", DefaultStylesheet = forced, ForceDefaultStylesheet = true, UseInputTimestamp = true, OnlyUpdated = true };
                 AssertCounts(Run(xslt), 2, 0, 0);
                 Assert.Equal("forced", XDocument.Load(Path.Combine(dir.Out, "a.xml")).Root.Value);
-                // With no doctype there is no comment: the output's own time says it is up to date.
+                // With no doctype there is no comment: the output's own time says it is up to date,
+                // unless the stylesheet is newer.
                 AssertCounts(Run(xslt), 0, 0, 2);
+                File.SetLastWriteTime(forced, DateTime.Now.AddMinutes(1));
+                AssertCounts(Run(xslt), 2, 0, 0);
 
                 // A stylesheet that does not exist fails the file.
                 File.Delete(forced);
