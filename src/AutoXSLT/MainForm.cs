@@ -200,7 +200,7 @@ namespace welraRia.AutoXSLT
             // them, even when the count is zero.
             xslt.OnTransformFinished = (result) =>
                 {
-                    transform.AddMessage("【変換終了】");
+                    transform.AddMessage("【変換終了】" + Environment.NewLine);
                     transform.AddMessage("成功: " + result[XSLT.XSLTResult.Done] + "ファイル" + Environment.NewLine);
                     transform.AddMessage("失敗: " + result[XSLT.XSLTResult.Failed] + "ファイル" + Environment.NewLine);
                     transform.AddMessage("スキップ: " + result[XSLT.XSLTResult.Skipped] + "ファイル" + Environment.NewLine);
