@@ -172,7 +172,7 @@ namespace welraRia.AutoXSLT
 
             if (onlyUpdated)
             {
-                DateTime soturceTimestamp = DateTime.Parse(File.GetLastWriteTime(fpath).ToString());
+                DateTime sourceTimestamp = DateTime.Parse(File.GetLastWriteTime(fpath).ToString());
                 DateTime stylesheetTimestamp = DateTime.Parse(File.GetLastWriteTime(stylesheet).ToString());
                 DateTime outputTimestamp = DateTime.Parse(File.GetLastWriteTime(outpath).ToString());
                 DateTime? lastSourceTimestamp = null;
@@ -193,7 +193,7 @@ namespace welraRia.AutoXSLT
                     }
                 }
 
-                if (soturceTimestamp == outputTimestamp && (lastStylesheetTimestamp == null ? stylesheetTimestamp <= outputTimestamp : lastStylesheetTimestamp == stylesheetTimestamp))
+                if (sourceTimestamp == outputTimestamp && (lastStylesheetTimestamp == null ? stylesheetTimestamp <= outputTimestamp : lastStylesheetTimestamp == stylesheetTimestamp))
                 {
                     OnFileProcessed(file, XSLTResult.Skipped);
                     return XSLTResult.Skipped;
