@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using System.Xml.Linq;
-using System.Xml.Xsl;
 using System.IO;
 using welraRia.solleriaUtils;
 

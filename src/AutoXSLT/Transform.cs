@@ -4,7 +4,6 @@
  * repeatedly, then CloseDialog. The private State property switches the button's role and starts a
  * one-second timer that counts down and closes the form.
  */
-using System.Linq.Expressions;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
